@@ -185,6 +185,10 @@ namespace _3Di
         if (value != m_CursorInfo)
         {
           m_CursorInfo = value;
+          if (m_Visualization != null)
+          {
+            m_Visualization.SetProperty("CursorInfo", m_CursorInfo);
+          }
         }
       }
     }
@@ -197,9 +201,6 @@ namespace _3Di
       }
     }
 
-    /// <summary>
-    /// Only raises change notification. Nothing here passes this value to the renderer.
-    /// </summary>
     public bool MaxContrast
     {
       get
@@ -211,6 +212,10 @@ namespace _3Di
         if (m_bMaxContrast != value)
         {
           m_bMaxContrast = value;
+          if (m_Visualization != null)
+          {
+            m_Visualization.SetProperty("MaxContrast", m_bMaxContrast);
+          }
           RaisePropertyChanged("MaxContrast");
         }
       }
@@ -224,6 +229,10 @@ namespace _3Di
         if (m_iPaletteIndex != value)
         {
           m_iPaletteIndex = value;
+          if (m_Visualization != null)
+          {
+            m_Visualization.SetProperty("PaletteIndex", m_iPaletteIndex);
+          }
           RaisePropertyChanged("PaletteIndex");
         }
       }
