@@ -264,27 +264,26 @@ namespace _3Di
                     this.ExternalSettings = null;   // no longer need
                 }
                 mainGrid.Children.Add(this.ControlHost);
-                // Cached values are pushed and PropertyChanged is subscribed only when a data pair
-                // with a non-null Item1 exists at load. If DataPair is set later, the host gets it
-                // through OnDataChanged, but contour, cross-section and cursor changes never reach
-                // the view model.
+                // Cached values are pushed and PropertyChanged is subscribed on every first load.
+                // Only the data pair waits for a non-null Item1; if DataPair is set later, the host
+                // gets it through OnDataChanged.
+                // The colour intensity data is passed before SetData2D, so the host already holds
+                // it when the surface data arrives.
+                if (null != this.PlotColorIntensityData2D)
+                {
+                    this.ControlHost.SetColorIntensityData2D(this.PlotColorIntensityData2D);
+                }
                 if (null != this.DataPair && null != this.DataPair.Item1)
                 {
-                    // The colour intensity data is passed before SetData2D, so the host already
-                    // holds it when the surface data arrives.
-                    if (null != this.PlotColorIntensityData2D)
-                    {
-                        this.ControlHost.SetColorIntensityData2D(this.PlotColorIntensityData2D);
-                    }
                     this.ControlHost.SetData2D(this.DataPair);
-                    // Unlike the callbacks, these lines pass CursorInfo and ZAxisUserLimits even
-                    // when they are null.
-                    this.ControlHost.CursorInfo = this.CursorInfo;
-                    this.ControlHost.ZAxisUserLimits = this.ZAxisUserLimits;
-                    this.ControlHost.PaletteIndex = this.PaletteIndex;
-                    this.ControlHost.MaxContrast = this.MaxContrast;
-                    this.ControlHost.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(ControlHost_PropertyChanged);
                 }
+                // Unlike the callbacks, these lines pass CursorInfo and ZAxisUserLimits even when
+                // they are null.
+                this.ControlHost.CursorInfo = this.CursorInfo;
+                this.ControlHost.ZAxisUserLimits = this.ZAxisUserLimits;
+                this.ControlHost.PaletteIndex = this.PaletteIndex;
+                this.ControlHost.MaxContrast = this.MaxContrast;
+                this.ControlHost.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(ControlHost_PropertyChanged);
             }
 
         }
