@@ -1,5 +1,4 @@
 using System;
-using _3Di;
 using VcaCLR.DataCore;
 using Xunit;
 

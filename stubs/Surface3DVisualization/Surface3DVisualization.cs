@@ -10,16 +10,14 @@ namespace Vision.DataVisualizationManager
 {
   public class Surface3DVisualization : INotifyPropertyChanged
   {
-    private readonly IntPtr m_hWnd;
     private readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
     private DataContainer m_Config;
 
     /// <summary>
-    /// The renderer draws into the given window.
+    /// The real renderer draws into the given window; this one draws nothing.
     /// </summary>
     public Surface3DVisualization(IntPtr hWnd)
     {
-      m_hWnd = hWnd;
     }
 
     public event PropertyChangedEventHandler PropertyChanged;
