@@ -398,10 +398,10 @@ namespace _3Di
     /// <param name="disposing"></param>
     protected override void Dispose(bool disposing)
     {
-      if (!disposed)
+      if (!disposed && disposing)
       {
         // Runs on the dispatcher because the handlers, windows and renderer belong to the UI
-        // thread. This happens even on the finalizer path.
+        // thread. The finalizer path skips it, so it never waits on the UI thread.
         Vca.NET.ThreadingHelper.DispatcherInvoke(() =>
         {
           this.KeyDown -= ControlHost_KeyDown;
@@ -427,6 +427,7 @@ namespace _3Di
         });
         disposed = true;
       }
+      base.Dispose(disposing);
     }
 
     /// <summary>
