@@ -246,8 +246,7 @@ namespace _3Di
     public DataContainer ZAxisUserLimits
     {
       get { return m_ZAxisUserLimits; }
-      // If no renderer exists yet, the value is only stored. BuildWindowCore does not apply it
-      // later.
+      // If no renderer exists yet, the value is only stored. BuildWindowCore applies it later.
       set
       {
         if (m_ZAxisUserLimits != value)
@@ -478,6 +477,12 @@ namespace _3Di
         }
         m_Visualization.CombinedPlotMode = this.CombinedPlotMode;
         m_Visualization.ColorIntensityData = m_ColorIntensityData2D;
+        if (null != m_CursorInfo)
+          m_Visualization.SetProperty("CursorInfo", m_CursorInfo);
+        if (null != m_ZAxisUserLimits)
+          m_Visualization.SetProperty("ZAxisUserLimits", m_ZAxisUserLimits);
+        m_Visualization.SetProperty("PaletteIndex", m_iPaletteIndex);
+        m_Visualization.SetProperty("MaxContrast", m_bMaxContrast);
         m_Visualization.PropertyChanged += m_Visualization_PropertyChanged;
       }
 
