@@ -343,15 +343,17 @@ namespace _3Di
         // renderer. Any failure shows a message box and returns null, so callers must handle null.
         Bitmap finalImage = new Bitmap(iCntrlWidth, iCntrlHeight, PixelFormat.Format32bppRgb);
         finalImage.SetResolution((float)dResolutionX, (float)dResolutionY);
-        System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(finalImage);
-        g.Clear(System.Drawing.Color.White);
-
-        if (m_Visualization != null)
+        using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(finalImage))
         {
-          // The HDC must be released before the Graphics is used again. An exception from
-          // WriteToDC skips that release.
-          m_Visualization.WriteToDC(g.GetHdc(), (int)width, (int)height);
-          g.ReleaseHdc();
+          g.Clear(System.Drawing.Color.White);
+
+          if (m_Visualization != null)
+          {
+            // The HDC must be released before the Graphics is used again. If WriteToDC throws,
+            // disposing the Graphics releases it.
+            m_Visualization.WriteToDC(g.GetHdc(), (int)width, (int)height);
+            g.ReleaseHdc();
+          }
         }
 
         return finalImage;
