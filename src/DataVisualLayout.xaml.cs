@@ -224,8 +224,10 @@ namespace _3Di
             this.ZAxisUserLimits = null;
             if (null != this.ControlHost)
             {
-                // The host is disposed but is not removed from mainGrid and not unsubscribed from
-                // PropertyChanged.
+                // The host is removed from mainGrid and unsubscribed before it is disposed, so a
+                // later load builds its new host alone.
+                mainGrid.Children.Remove(this.ControlHost);
+                this.ControlHost.PropertyChanged -= ControlHost_PropertyChanged;
                 this.ControlHost.Dispose();
                 this.ControlHost = null;
             }
