@@ -93,7 +93,7 @@ namespace _3Di
 
       // The renderer assembly is loaded by path from the plug-in folder. That path must hold
       // Surface3DVisualization.dll before any host is made.
-      string pluginPath = AppDomain.CurrentDomain.BaseDirectory + @"\Plugins\VisualizationObjects\" + "Surface3DVisualization" + ".dll";
+      string pluginPath = AppDomain.CurrentDomain.BaseDirectory + @"\Plugins\VisualizationObjects\Surface3DVisualization.dll";
       Assembly a = Assembly.LoadFrom(pluginPath);
 
       // A load by full name can fail for an assembly first loaded by path. The temporary resolver
@@ -264,8 +264,7 @@ namespace _3Di
     {
       if (m_Visualization != null)
       {
-        bool bVisible = (bool)e.NewValue;
-        m_Visualization.IsVisible = bVisible;
+        m_Visualization.IsVisible = (bool)e.NewValue;
       }
       return;
     }
@@ -512,7 +511,7 @@ namespace _3Di
     }
 
     /// <summary>
-    /// Invoked when the window window has focus and a message is available.
+    /// Invoked when the window has focus and a message is available.
     /// </summary>
     /// <param name="hwnd">Window handle.</param>
     /// <param name="msg">Message ID.</param>
