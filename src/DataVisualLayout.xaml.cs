@@ -15,7 +15,7 @@ namespace _3Di
             InitializeComponent();
         }
 
-        #region Overrode Implementations
+        #region Dependency Properties
 
         /// <summary>
         /// Each dependency-property callback below returns without action while ControlHost is
@@ -186,7 +186,7 @@ namespace _3Di
             }
         }
 
-        #endregion //Overridden Implementation
+        #endregion //Dependency Properties
 
         #region Private Declaration
 
